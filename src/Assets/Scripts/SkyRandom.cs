@@ -1,0 +1,13 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SkyRandom : MonoBehaviour
+{
+    [SerializeField]
+    private List<Material> mat;
+    void Start()
+    {
+        Skybox skymet = GetComponent<Skybox>();
+        RenderSettings.skybox = mat[Random.Range(0, mat.Count)];
+    }
+}
