@@ -31,19 +31,17 @@ public class Object
 public class GameObject : Object
 {
     public string tag = "Untagged";
-    public List<Component> components = new();
+    List<Component> components = new();
 
     public GameObject(string name = "") {
         this.name = name;
-        Add(new Transform());
+        AddComponent<Transform>();
     }
 
     public Transform transform => (Transform)components[0];
 
-    public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
-
-    internal Component Add(Component component) {
-        component.gameObject = this;
+    public T AddComponent<T>() where T : Component, new() {
+        var component = new T { gameObject = this };
         components.Add(component);
         if (component is MonoBehaviour script) Engine.scripts.Add(script);
         return component;
