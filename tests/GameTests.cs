@@ -73,13 +73,13 @@ public class GameTests
     [Fact]
     public void GateOfAnotherColourEndsTheGame() {
         Assert.EndsWith("drag 6 | shown False |  | Great! | 坚持时间：4 有效穿越：1 总分：6 | replay <0, 0>",
-            Play("tap", "wait 3.5", "enter Red", "fall 120", "exit Red", "wait 1.5", "enter Blue"));
+            Play("tap", "wait 3.5", "enter Red", "fall 120", "exit Red", "wait 1.5", "enter Blue", "wait 2", "enter Green"));
     }
 
     [Fact]
     public void ReplayAfterGameOverLoadsAFreshScene() {
         Assert.EndsWith("White Untagged | drag 0.6 | shown True | Tap to start |  |    | replay <0, -2000>",
-            Play("tap", "wait 3.5", "enter Blue", "replay"));
+            Play("tap", "wait 3.5", "enter Blue", "enter Blue", "replay"));
         Assert.Equal("1 2 3 4 5 1 2 3 4 5 ", Printed);
     }
 }

@@ -127,6 +127,7 @@ public class MoveSc : MonoBehaviour
 
     private void GameDown()
     {
+        if (!GetComponent<Renderer>().enabled) return;
         Transform ad = transform;
         GetComponent<Renderer>().enabled = false;
         Instantiate(posui , ad.position , Quaternion.identity);
