@@ -147,7 +147,6 @@ public class Renderer : Component
 public class MeshRenderer : Renderer { }
 public class Camera : Component { }
 public class Collider : Component { }
-public class Skybox : Component { }
 public class RectTransform : Transform
 {
     public Vector2 anchoredPosition;

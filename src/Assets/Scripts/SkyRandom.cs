@@ -7,7 +7,6 @@ public class SkyRandom : MonoBehaviour
     private List<Material> mat;
     void Start()
     {
-        Skybox skymet = GetComponent<Skybox>();
         RenderSettings.skybox = mat[Random.Range(0, mat.Count)];
     }
 }
