@@ -9,11 +9,11 @@ public class MoveSc : MonoBehaviour
     private List<Material> mat;
     [SerializeField]
     private List<string> tagest;
-    private const float PLAYER_DISTANCE_SPAWN_STARTPOINT = 80f;
+    private const float MISS_DISTANCE = 80f;
 
     private Material startMat;
     private Vector3 startingPoint;
-    private Vector3 starTransform;
+    private Vector3 startPosition;
 
     private Rigidbody _rig;
 
@@ -28,7 +28,7 @@ public class MoveSc : MonoBehaviour
     public AnimationClip textAnim;
     public GameObject posui;
 
-    private int intex = 0;
+    private int index = 0;
     private int timeScore;
     private int levelScore;
     private bool extraScore;
@@ -40,7 +40,7 @@ public class MoveSc : MonoBehaviour
     {
         startMat = GetComponent<Renderer>().material;
 
-        starTransform = transform.position;
+        startPosition = transform.position;
         _rig = GetComponent<Rigidbody>();
         _rig.drag = 0.6f;
 
@@ -56,19 +56,19 @@ public class MoveSc : MonoBehaviour
         text.text = string.Empty;
     }
     private void RunClick() {
-        if (intex < mat.Count - 1) {
-            intex++;
+        if (index < mat.Count - 1) {
+            index++;
         }
         else {
-            intex = 0;
+            index = 0;
         }
 
-        gameObject.tag = tagest[intex];
-        GetComponent<MeshRenderer>().material = mat[intex];
+        gameObject.tag = tagest[index];
+        GetComponent<MeshRenderer>().material = mat[index];
 
     }
     private void OpenNow() {
-        intex = 0;
+        index = 0;
         start.onClick.RemoveListener(StartClick);
         GetComponent<Animator>().enabled = false;
         GetComponent<Rigidbody>().useGravity = true;
@@ -81,8 +81,8 @@ public class MoveSc : MonoBehaviour
 
     private void FirstMat() {
         camerac.enabled = true;
-        GetComponent<MeshRenderer>().material = mat[intex];
-        gameObject.tag = tagest[intex];
+        GetComponent<MeshRenderer>().material = mat[index];
+        gameObject.tag = tagest[index];
         start.onClick.AddListener(RunClick);
         _rig.drag = 0.5f;
         ScoreAdd();
@@ -98,7 +98,7 @@ public class MoveSc : MonoBehaviour
 
         }else
         {
-            GameDown();
+            GameOver();
              
         }
     }
@@ -109,7 +109,7 @@ public class MoveSc : MonoBehaviour
         {
             if (other.tag != gameObject.tag)
             {
-                PSDastance();
+                ScorePass();
                 extraScore = false;
             }
         }
@@ -120,17 +120,16 @@ public class MoveSc : MonoBehaviour
     {
         if (extraScore == true)
         {
-            PSDastance();
+            ScorePass();
         }
         extraScore = false;
     }
 
-    private void GameDown()
+    private void GameOver()
     {
         if (!GetComponent<Renderer>().enabled) return;
-        Transform ad = transform;
         GetComponent<Renderer>().enabled = false;
-        Instantiate(posui , ad.position , Quaternion.identity);
+        Instantiate(posui , transform.position , Quaternion.identity);
         _rig.drag = 6;
         score_1.text = "坚持时间：" + timeScore;
         score_2.text = "有效穿越：" + levelScore;
@@ -141,8 +140,8 @@ public class MoveSc : MonoBehaviour
         replay.GetComponent<RectTransform>().anchoredPosition = new Vector2(0 , 0);
     }
 
-    private void PSDastance() {
-        if (Vector3.Distance(transform.position, startingPoint) <= PLAYER_DISTANCE_SPAWN_STARTPOINT) {
+    private void ScorePass() {
+        if (Vector3.Distance(transform.position, startingPoint) <= MISS_DISTANCE) {
 
             spake.text = "Miss!";
             spake.GetComponent<Animator>().Play("ScoreAnimation", 0 , 0);
@@ -162,7 +161,7 @@ public class MoveSc : MonoBehaviour
             spake.GetComponent<Animator>().Play("ScoreAnimation", 0 , 0);
            
         }else
-        if (Vector3.Distance(transform.position , startingPoint) > PLAYER_DISTANCE_SPAWN_STARTPOINT)
+        if (Vector3.Distance(transform.position , startingPoint) > MISS_DISTANCE)
         {
             levelScore++;
             spake.text = "Good!";
