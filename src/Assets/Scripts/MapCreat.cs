@@ -14,13 +14,13 @@ public class MapCreat : MonoBehaviour
     private Vector3 lastEndPosition;
     private const float PLAYER_DISTANCE_SPAWN_LEVEL_PART = 400f;
 
-    private int indxeex=0;
+    private int levelPartCount=0;
 
     private void Awake() {
         lastEndPosition = levelPart_Star.Find("EndPosition").position;
-        int startingPointLevelPart = 5;
+        int startingLevelPartCount = 5;
 
-        for(int i = 0;i < startingPointLevelPart;i++)
+        for(int i = 0;i < startingLevelPartCount;i++)
         {
             SpawnLevelPart();
         }
@@ -28,51 +28,50 @@ public class MapCreat : MonoBehaviour
     }
 
     private void SpawnLevelPart() {
-        Transform chosenLevePart = levelPartList[Random.Range(0,levelPartList.Count)];
-       Transform lastLevelPartTransform=  SpawnLevelPart(chosenLevePart , lastEndPosition);
+        Transform chosenLevelPart = levelPartList[Random.Range(0,levelPartList.Count)];
+       Transform lastLevelPartTransform=  SpawnLevelPart(chosenLevelPart , lastEndPosition);
         lastEndPosition = lastLevelPartTransform.Find("EndPosition").position;
-        indxeex++;
-        LevePartND();
+        levelPartCount++;
+        UpdatePlayerDrag();
         
     }
 
-    private Transform SpawnLevelPart(Transform levePart , Vector3 spawnPosiyion)
+    private Transform SpawnLevelPart(Transform levelPart , Vector3 spawnPosition)
     {
-       Transform levelPartTransform = Instantiate(levePart , spawnPosiyion , Quaternion.identity);
-        return levelPartTransform;
+        return Instantiate(levelPart , spawnPosition , Quaternion.identity);
         
     }
 
    
 
-    private void LevePartND() {
-        print(indxeex);
-        if (indxeex == 7) {
+    private void UpdatePlayerDrag() {
+        print(levelPartCount);
+        if (levelPartCount == 7) {
 
             player.GetComponent<Rigidbody>().drag = 0.45f;
 
         }
-        if (indxeex == 10) {
+        if (levelPartCount == 10) {
 
             player.GetComponent<Rigidbody>().drag = 0.4f;
 
         }
-        if (indxeex == 15) {
+        if (levelPartCount == 15) {
 
             player.GetComponent<Rigidbody>().drag = 0.35f;
 
         }
-        if (indxeex == 20) {
+        if (levelPartCount == 20) {
 
             player.GetComponent<Rigidbody>().drag = 0.25f;
 
         }
-        if (indxeex == 25) {
+        if (levelPartCount == 25) {
 
             player.GetComponent<Rigidbody>().drag = 0.2f;
 
         }
-        if (indxeex == 30) {
+        if (levelPartCount == 30) {
 
             player.GetComponent<Rigidbody>().drag = 0.1f;
 
